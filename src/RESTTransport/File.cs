@@ -3,6 +3,7 @@ namespace RESTTransport
     /// <summary>
     /// One file entry inside a Pack. The size is a long, so it can hold sizes above 2 GB.
     /// </summary>
+    [System.Serializable]
     public class File
     {
         public string Name { get; set; }
