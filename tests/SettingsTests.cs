@@ -8,14 +8,13 @@ namespace SWSClient.Tests
 	public class SettingsTests
 	{
 		//Replaces the appSettings of the config that Settings opens with the given key, value pairs
-		private static KeyValueConfigurationCollection Prepare(params string[] pairs)
+		private static void Prepare(params string[] pairs)
 		{
 			var config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
 			config.AppSettings.Settings.Clear();
 			for (int i = 0; i < pairs.Length; i += 2)
 				config.AppSettings.Settings.Add(pairs[i], pairs[i + 1]);
 			config.Save(ConfigurationSaveMode.Full);
-			return config.AppSettings.Settings;
 		}
 
 		private static KeyValueConfigurationCollection Stored()
