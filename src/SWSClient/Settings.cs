@@ -242,7 +242,7 @@ namespace SWSClient
 
 		private void CheckSettingsExistance()
 		{
-			bool found = false; //Set to true when a missing setting is added, so the config gets saved
+			bool added = false; //Set to true when a missing setting is added, so the config gets saved
 
 			foreach (var str in _settingNames)
 			{
@@ -256,12 +256,12 @@ namespace SWSClient
 					else
 						_config.AppSettings.Settings.Add(str, string.Empty);
 
-					found = true;
+					added = true;
 				}
 			}
 
 			// Saving only when an entry was added leaves the file untouched on a normal start.
-			if (found)
+			if (added)
 				_config.Save(ConfigurationSaveMode.Full);
 		}
 
